@@ -1,0 +1,119 @@
+using System;
+using TORTEZA.ADExchangeManager;
+using TORTEZA.Writer.SysWriterCommon;
+using ExportModule.Classes;
+using Logger;
+
+namespace ExportModule.Presenter
+{
+    /// <summary>
+    /// Validates one selected mailbox user against on-premises Exchange or Office 365, depending on
+    /// the export target chosen in the export options view.
+    /// </summary>
+    internal class UserValidationControlPresenter
+    {
+        public static ExceptionLogger m_objLogFile;
+        public ExchangeUserCredentials m_objExchangeUserCredentials;
+        public ExchangeUserCredentials m_objO365UserCredentials;
+        private readonly ADOperations f_ADOperations;
+        private ExchangeUserCredentials m_objExchUserCredentials;
+        private Settings.ExportAs exportAs;
+
+        public UserValidationControlPresenter(ExchangeUserCredentials m_objExchangeUserCredentials)
+        {
+            f_ADOperations = new ADOperations();
+            this.m_objExchangeUserCredentials = m_objExchangeUserCredentials;
+            m_objLogFile = new ExceptionLogger("UserValidationControlPresenter");
+        }
+
+        /// <summary>
+        /// Only one of the two credential fields is filled; which one depends on exportAs, so the
+        /// other stays null.
+        /// </summary>
+        public UserValidationControlPresenter(ExchangeUserCredentials m_objExchUserCredentials, Settings.ExportAs exportAs)
+        {
+            f_ADOperations = new ADOperations();
+            if (exportAs == Settings.ExportAs.EXCHANGE)
+                this.m_objExchangeUserCredentials = m_objExchUserCredentials;
+            else
+                m_objO365UserCredentials = m_objExchUserCredentials;
+            this.exportAs = exportAs;
+            m_objLogFile = new ExceptionLogger("UserValidationControlPresenter");
+        }
+
+        /// <summary>
+        /// p_objParam must be a ValidateUserParam; it carries the grid row index and receives the
+        /// result.
+        /// </summary>
+        public void ValidateUser ( object p_objParam )
+        {
+            bool l_result = false;
+            string emailID = "";
+
+            ValidateUserParam l_objValidParams = ( ValidateUserParam ) p_objParam;
+
+            // The branch is chosen by ExportOptionView.ExpAs, not by the exportAs passed to the
+            // constructor, so the matching credential field must have been set or this line throws
+            // outside the try block.
+            if ( ExportOptionView.ExpAs == Settings.ExportAs.EXCHANGE ) emailID = m_objExchangeUserCredentials.SamAccountName;
+            else if ( ExportOptionView.ExpAs == Settings.ExportAs.Office365 ) emailID = m_objO365UserCredentials.SamAccountName;
+
+            try
+            {
+                if ( ExportOptionView.ExpAs == Settings.ExportAs.EXCHANGE )
+                {
+                    // SearchUser takes the credentials by ref and may overwrite the admin user
+                    // name, so it is saved here and put back below.
+                    string g_sAssumedUsername = m_objExchangeUserCredentials.UserAdmin.UserName;
+                    l_result =
+                        f_ADOperations.SearchUser (
+                                                    ref m_objExchangeUserCredentials,
+                                                    m_objExchangeUserCredentials.SearchInSubDomain)
+                                                    ;
+                                                  
+                    // The grid's SMTP cell is only overwritten when a non-empty address came back.
+                    if ( !string.IsNullOrEmpty ( m_objExchangeUserCredentials.UserSMTPAdd ) )
+                        Settings.GeneralSettings.m_dtMailboxInfo.Rows[l_objValidParams.m_RowIndex]["User SMTP Address"] =
+                            m_objExchangeUserCredentials.UserSMTPAdd;
+                    m_objExchangeUserCredentials.UserAdmin.UserName = g_sAssumedUsername;
+                }
+                else if ( ExportOptionView.ExpAs == Settings.ExportAs.Office365 )
+                {
+                    l_result =
+                        f_ADOperations.ValidateOffice365EmailID (
+                                                                  emailID, 
+                                                                  m_objO365UserCredentials.UserAdmin.UserName,
+                                                                  m_objO365UserCredentials.UserAdmin.Password,
+                                                                  Settings.GeneralSettings.m_UseImpersonationO365)
+                                                                  ;
+                    if ( ExportOptionView.ExpAs == Settings.ExportAs.Office365 )
+                    {
+                        
+                        // The first successful Office 365 credentials become the shared settings;
+                        // later successes do not replace them.
+                        if ( l_result && Settings.GeneralSettings.m_objO365UserCredentials == null )
+                        {
+                            Settings.GeneralSettings.m_objO365UserCredentials = m_objO365UserCredentials;
+                        }
+                    }
+                }
+            }
+            catch ( Exception ex )
+            {
+                // Any failure is logged and leaves l_result false, so the mailbox is reported as
+                // invalid.
+                m_objLogFile.LogDebug ( "UserValidationControlPresenter", "ValidateUser", ex );
+            }
+            finally
+            {
+                // Runs on every path, so a waiting caller is always released and always sees a
+                // result, even after an exception.
+                Settings.GeneralSettings.m_bIsMailboxNameInvalid = !l_result;
+
+                l_objValidParams.m_blResult = l_result;
+                // The wait handle is optional; with none, the caller must read m_blResult itself.
+                if ( l_objValidParams.m_objDone != null ) l_objValidParams.m_objDone.Set ();
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace ExportModule.UserControls
+{
+    /// <summary>
+    /// Drawing style for tab pages.
+    /// </summary>
+    public enum TabPageStyle
+    {
+        Flat,
+        Default
+    };
+}
