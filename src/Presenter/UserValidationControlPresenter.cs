@@ -52,14 +52,14 @@ namespace ExportModule.Presenter
 
             ValidateUserParam l_objValidParams = ( ValidateUserParam ) p_objParam;
 
-            // The branch is chosen by ExportOptionView.ExpAs, not by the exportAs passed to the
-            // constructor, so the matching credential field must have been set or this line throws
-            // outside the try block.
-            if ( ExportOptionView.ExpAs == Settings.ExportAs.EXCHANGE ) emailID = m_objExchangeUserCredentials.SamAccountName;
-            else if ( ExportOptionView.ExpAs == Settings.ExportAs.Office365 ) emailID = m_objO365UserCredentials.SamAccountName;
-
             try
             {
+                // The branch is chosen by ExportOptionView.ExpAs, not by the exportAs passed to the
+                // constructor; when the matching credential field was not set, this throws and the
+                // mailbox is reported as invalid.
+                if ( ExportOptionView.ExpAs == Settings.ExportAs.EXCHANGE ) emailID = m_objExchangeUserCredentials.SamAccountName;
+                else if ( ExportOptionView.ExpAs == Settings.ExportAs.Office365 ) emailID = m_objO365UserCredentials.SamAccountName;
+
                 if ( ExportOptionView.ExpAs == Settings.ExportAs.EXCHANGE )
                 {
                     // SearchUser takes the credentials by ref and may overwrite the admin user
