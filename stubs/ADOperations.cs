@@ -14,10 +14,11 @@ namespace TORTEZA.ADExchangeManager
         /// </summary>
         public bool SearchUser(ref ExchangeUserCredentials c, bool searchInSubDomain)
         {
-            string[] admin = SignIn(c.UserAdmin.UserName, c.UserAdmin.Password);
+            string[][] accounts = Accounts();
+            string[] admin = SignIn(accounts, c.UserAdmin.UserName, c.UserAdmin.Password);
             c.UserAdmin.UserName = admin[3] + "\\" + admin[0];
             string name = c.SamAccountName;
-            string[] user = Accounts().FirstOrDefault(a => Same(a[0], name) && (Same(a[3], admin[3]) ||
+            string[] user = accounts.FirstOrDefault(a => Same(a[0], name) && (Same(a[3], admin[3]) ||
                 searchInSubDomain && a[3].EndsWith("." + admin[3], StringComparison.OrdinalIgnoreCase)));
             if (user == null) return false;
             c.UserSMTPAdd = user[2];
@@ -29,13 +30,14 @@ namespace TORTEZA.ADExchangeManager
         /// </summary>
         public bool ValidateOffice365EmailID(string emailID, string adminUser, string adminPassword, bool useImpersonation)
         {
-            string[] admin = SignIn(adminUser, adminPassword);
-            return useImpersonation ? Accounts().Any(a => Same(a[2], emailID)) : Same(admin[2], emailID);
+            string[][] accounts = Accounts();
+            string[] admin = SignIn(accounts, adminUser, adminPassword);
+            return useImpersonation ? accounts.Any(a => Same(a[2], emailID)) : Same(admin[2], emailID);
         }
 
-        private static string[] SignIn(string user, string password)
+        private static string[] SignIn(string[][] accounts, string user, string password)
         {
-            string[] admin = Accounts().FirstOrDefault(a => (Same(a[0], user) || Same(a[2], user)) && a[1] == password);
+            string[] admin = accounts.FirstOrDefault(a => (Same(a[0], user) || Same(a[2], user)) && a[1] == password);
             if (admin == null) throw new UnauthorizedAccessException("Sign-in failed for " + user);
             return admin;
         }
