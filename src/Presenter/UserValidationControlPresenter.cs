@@ -15,13 +15,13 @@ namespace ExportModule.Presenter
         public static ExceptionLogger m_objLogFile;
         public ExchangeUserCredentials m_objExchangeUserCredentials;
         public ExchangeUserCredentials m_objO365UserCredentials;
-        private readonly ADOperations f_ADOperations;
+        private readonly ADOperations m_objADOperations;
         private ExchangeUserCredentials m_objExchUserCredentials;
         private Settings.ExportAs exportAs;
 
         public UserValidationControlPresenter(ExchangeUserCredentials m_objExchangeUserCredentials)
         {
-            f_ADOperations = new ADOperations();
+            m_objADOperations = new ADOperations();
             this.m_objExchangeUserCredentials = m_objExchangeUserCredentials;
             m_objLogFile = new ExceptionLogger("UserValidationControlPresenter");
         }
@@ -32,7 +32,7 @@ namespace ExportModule.Presenter
         /// </summary>
         public UserValidationControlPresenter(ExchangeUserCredentials m_objExchUserCredentials, Settings.ExportAs exportAs)
         {
-            f_ADOperations = new ADOperations();
+            m_objADOperations = new ADOperations();
             if (exportAs == Settings.ExportAs.EXCHANGE)
                 this.m_objExchangeUserCredentials = m_objExchUserCredentials;
             else
@@ -66,7 +66,7 @@ namespace ExportModule.Presenter
                     // name, so it is saved here and put back below.
                     string g_sAssumedUsername = m_objExchangeUserCredentials.UserAdmin.UserName;
                     l_result =
-                        f_ADOperations.SearchUser (
+                        m_objADOperations.SearchUser (
                                                     ref m_objExchangeUserCredentials,
                                                     m_objExchangeUserCredentials.SearchInSubDomain)
                                                     ;
@@ -80,7 +80,7 @@ namespace ExportModule.Presenter
                 else if ( ExportOptionView.ExpAs == Settings.ExportAs.Office365 )
                 {
                     l_result =
-                        f_ADOperations.ValidateOffice365EmailID (
+                        m_objADOperations.ValidateOffice365EmailID (
                                                                   emailID, 
                                                                   m_objO365UserCredentials.UserAdmin.UserName,
                                                                   m_objO365UserCredentials.UserAdmin.Password,
