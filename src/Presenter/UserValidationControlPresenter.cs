@@ -64,7 +64,7 @@ namespace ExportModule.Presenter
                 {
                     // SearchUser takes the credentials by ref and may overwrite the admin user
                     // name, so it is saved here and put back below.
-                    string g_sAssumedUsername = m_objExchangeUserCredentials.UserAdmin.UserName;
+                    string l_sAdminUserName = m_objExchangeUserCredentials.UserAdmin.UserName;
                     l_result =
                         m_objADOperations.SearchUser (
                                                     ref m_objExchangeUserCredentials,
@@ -75,7 +75,7 @@ namespace ExportModule.Presenter
                     if ( !string.IsNullOrEmpty ( m_objExchangeUserCredentials.UserSMTPAdd ) )
                         Settings.GeneralSettings.m_dtMailboxInfo.Rows[l_objValidParams.m_RowIndex]["User SMTP Address"] =
                             m_objExchangeUserCredentials.UserSMTPAdd;
-                    m_objExchangeUserCredentials.UserAdmin.UserName = g_sAssumedUsername;
+                    m_objExchangeUserCredentials.UserAdmin.UserName = l_sAdminUserName;
                 }
                 else if ( ExportOptionView.ExpAs == Settings.ExportAs.Office365 )
                 {
