@@ -19,10 +19,10 @@ namespace ExportModule.Presenter
         private ExchangeUserCredentials m_objExchUserCredentials;
         private Settings.ExportAs exportAs;
 
-        public UserValidationControlPresenter(ExchangeUserCredentials m_objExchangeUserCredentials)
+        public UserValidationControlPresenter(ExchangeUserCredentials p_objExchangeUserCredentials)
         {
             m_objADOperations = new ADOperations();
-            this.m_objExchangeUserCredentials = m_objExchangeUserCredentials;
+            this.m_objExchangeUserCredentials = p_objExchangeUserCredentials;
             m_objLogFile = new ExceptionLogger("UserValidationControlPresenter");
         }
 
@@ -30,13 +30,13 @@ namespace ExportModule.Presenter
         /// Only one of the two credential fields is filled; which one depends on exportAs, so the
         /// other stays null.
         /// </summary>
-        public UserValidationControlPresenter(ExchangeUserCredentials m_objExchUserCredentials, Settings.ExportAs exportAs)
+        public UserValidationControlPresenter(ExchangeUserCredentials p_objExchangeUserCredentials, Settings.ExportAs exportAs)
         {
             m_objADOperations = new ADOperations();
             if (exportAs == Settings.ExportAs.EXCHANGE)
-                this.m_objExchangeUserCredentials = m_objExchUserCredentials;
+                this.m_objExchangeUserCredentials = p_objExchangeUserCredentials;
             else
-                m_objO365UserCredentials = m_objExchUserCredentials;
+                m_objO365UserCredentials = p_objExchangeUserCredentials;
             this.exportAs = exportAs;
             m_objLogFile = new ExceptionLogger("UserValidationControlPresenter");
         }
